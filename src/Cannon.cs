@@ -2,10 +2,9 @@ using UnityEngine;
 
 public class Cannon : MonoBehaviour {
     private void Fire() {
-        fireFx.Play();
-        // While the Fire state is playing, this ignores the press, but the muzzle effect above has
-        // already played.
+        // While the Fire state is playing, this ignores the press.
         if (animator.GetCurrentAnimatorStateInfo(0).IsName("Fire")) return;
+        fireFx.Play();
         animator.SetTrigger("Fire");
         Instantiate(projPrefab, socket.transform.position, socket.transform.rotation)
             .GetComponent<ProjectileScript>().force = force;
