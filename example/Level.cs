@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-// The engine's part for one level: its scene, its frames and its physics' contacts.
 public class Level {
     public Level() {
         var explosion = new GameObject();
@@ -64,7 +63,7 @@ public class Level {
         Console.WriteLine(SceneManager.scene);
     }
 
-    static void Touch(GameObject gameObject, GameObject other) =>
+    public static void Touch(GameObject gameObject, GameObject other) =>
         gameObject.SendMessage("OnCollisionEnter", new Collision(other));
 
     static void Frames(int count) {

@@ -9,6 +9,7 @@ public class Crown : MonoBehaviour {
         
         Instantiate(explosion, transform.position, transform.rotation);
         score.EndLevel();
+        Destroy(this);
     }
     
     public GameObject explosion;

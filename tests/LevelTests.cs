@@ -28,5 +28,7 @@ public class LevelTests {
     public void CrownOnGroundScoresAndLoads() {
         Assert.Equal(3, level.score.scoreAnimator.GetInteger("Stars"));
         Assert.Equal("Level 2", SceneManager.scene);
+        Level.Touch(level.crown, level.ground);
+        Assert.Empty(Engine.objects);
     }
 }
